@@ -70,9 +70,6 @@ public class PlayerProgress {
 		highestLevelCompleted=0;
 		bool foundIt = false;
 		foreach(CompletedLevel cl in progress) {
-			if(cl.passed && cl.level>highestLevelCompleted) {
-				highestLevelCompleted=cl.level;
-			}
 			if(cl.level == level) {
 				foundIt=true;
 				// Only a better score replaces the stored one; equal or lower results are ignored.
@@ -82,6 +79,9 @@ public class PlayerProgress {
 					cl.passed = true;
 					cl.score = CompletedLevel.CalculateScore(completed, mistakes);
 				}
+			}
+			if(cl.passed && cl.level>highestLevelCompleted) {
+				highestLevelCompleted=cl.level;
 			}
 		}
 		if(!foundIt) {
