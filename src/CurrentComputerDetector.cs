@@ -18,12 +18,13 @@ public class CurrentComputerDetector : MonoBehaviour {
         {
             currentComputer = collision.gameObject.GetComponent<Computer>();
 
-            // The message is shown once: clearing it keeps a later collision with the same
-            // computer from showing it again.
+            // The message is shown once: emptying its text keeps a later collision with the same
+            // computer from showing it again, while the computer keeps it as the template of its
+            // error message.
             if (currentComputer.messageToDisplay != null && currentComputer.messageToDisplay.message != string.Empty)
             {
                 msgMgr.ShowMesageNow(currentComputer.messageToDisplay);
-                currentComputer.messageToDisplay = null;
+                currentComputer.messageToDisplay.message = string.Empty;
             }
         }
     }
