@@ -82,13 +82,17 @@ public class DayTests : Game
 		Assert.True(Get<Conveyor>("Conveyor").IsMoving());
 	}
 
-	[Fact]
-	public void APassedTestOfAWrongBuildShowsTheFirstProblemAndScoresNothing()
+	[Theory]
+	[InlineData("MEMORY_4096", "MEMORY_2048", "Installed RAM does not match \r\nexpected amount. ")]
+	[InlineData("GRAPHICS_450", "GRAPHICS_350", "Incorrect Video ")]
+	[InlineData("CPU_2", "CPU_4", "Incorrect CPU ")]
+	[InlineData(" lock HEAT_SINK_0>HeatSink", "", "No HeatSink Installed ")]
+	public void APassedTestOfAWrongBuildShowsTheFirstProblemAndScoresNothing(string part, string wrong, string problem)
 	{
 		StartDay();
-		Assemble(Right.Replace("MEMORY_4096", "MEMORY_2048"));
+		Assemble(Right.Replace(part, wrong));
 		Play("at Computer1/Power", "click", "wait 6");
-		Assert.Equal("Installed RAM does not match \r\nexpected amount. ", Shown().Last());
+		Assert.Equal(problem, Shown().Last());
 		Assert.Equal(0, Hand.GetCompletedComputers());
 		Assert.True(Get<Conveyor>("Conveyor").Ready());
 		Play("at Computer1/Power", "click", "wait 6");
