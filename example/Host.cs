@@ -57,7 +57,9 @@ public static class Host
 				for (int i = (int)Math.Round(Number(w[1]) / Time.deltaTime); i > 0 && !Engine.quit; i--) Engine.Frame();
 				break;
 			case "show":
-				foreach (GameObject go in Engine.Objects.Where(go => w.Length == 1 || go == Find(w[1]) || Path(go).StartsWith(Path(Find(w[1])) + "/")))
+				string shown = w.Length > 1 ? Path(Find(w[1])) : null;
+				if (w.Length > 1 && shown == null) { Console.WriteLine("no object " + w[1]); return; }
+				foreach (GameObject go in Engine.Objects.Where(go => shown == null || Path(go) == shown || Path(go).StartsWith(shown + "/")))
 					Console.WriteLine(Describe(go));
 				break;
 			default:

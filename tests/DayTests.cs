@@ -5,7 +5,6 @@ using Xunit;
 
 public class DayTests : Game
 {
-	static PlayerHand Hand { get { return Get<PlayerHand>("Hand"); } }
 	static Color Light(string name) { return Find("Computer1/" + name).renderer.material.color; }
 	static string[] Shown() { return Get<MessageManager>("Messages").messagesOnDisplay.Select(m => m.message).ToArray(); }
 

@@ -29,6 +29,7 @@ public abstract class Game : IDisposable
 	protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 	protected static string Text(string name) { return Get<TextMesh>(name).text; }
 	protected static Vector2 Offset(string name) { return Find(name).renderer.material.GetTextureOffset("_MainTex"); }
+	protected static PlayerHand Hand { get { return Get<PlayerHand>("Hand"); } }
 	protected static int Count(string name) { return Engine.Objects.Count(go => go.name == name); }
 
 	// Steps such as "CPU_2>CPU" (a part from its bin into Computer1's slot; "!" marks it broken,

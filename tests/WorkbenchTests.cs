@@ -3,7 +3,6 @@ using Xunit;
 
 public class WorkbenchTests : Game
 {
-	static PlayerHand Hand { get { return Get<PlayerHand>("Hand"); } }
 
 	[Fact]
 	public void BinsHandOutPartsAndTheShelfGivesPlacedPartsBackFirstPlacedFirst()
