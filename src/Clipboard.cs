@@ -13,7 +13,7 @@ public class Clipboard : MonoBehaviour {
 		foreach(TextMesh text in texts) {
 			switch(text.name) {
 				case "txtCPU":
-					text.text = "iCore " + computer.expectedCPU + "w/ HeatSink";
+					text.text = "iCore " + computer.expectedCPU + " w/ HeatSink";
 					break;
 				case "txtRAM":
 					// expectedRam is in MB; 8192 shows as "8 GB DDR 3". Integer division drops any

@@ -298,7 +298,7 @@ public class Computer : MonoBehaviour
                                 Message tempMsg = (Message)Instantiate(messageToDisplay);
                                 tempMsg.SetText(errorMessage);
                                 msgMgr.ShowMesageNow(tempMsg);
-                                cState = ComputerState.OFF;
+                                PostError();
                             }
                             break;
                     }

@@ -86,8 +86,8 @@ public class PlayerProgress {
 		}
 		if(!foundIt) {
 			progress.Add(new CompletedLevel(level, completed, mistakes));
-			// Raised for a new level even when the new entry was not passed.
-			if(this.highestLevelCompleted < level) {
+			// Raised for a new level only when the new entry was passed.
+			if(progress[progress.Count - 1].passed && this.highestLevelCompleted < level) {
 				this.highestLevelCompleted = level;
 			}
 		}
@@ -124,10 +124,10 @@ public class PlayerProgress {
     public static PlayerProgress Load(string file)
     {
         PlayerProgress p = new PlayerProgress();
-		
+		FileStream s = null;
         try
         {
-            FileStream s = File.Open(file, FileMode.Open, FileAccess.Read);
+            s = File.Open(file, FileMode.Open, FileAccess.Read);
             XmlSerializer xml = new XmlSerializer(p.GetType());
             XmlReaderSettings settings = new XmlReaderSettings();
             // No resolver, so external references in the file are not fetched.
@@ -140,7 +140,9 @@ public class PlayerProgress {
         }
         catch
         {
-			// A missing or unreadable file gives empty progress instead of an error.
+			// A missing or unreadable file gives empty progress instead of an error; an opened one is
+			// closed, so it can be saved over.
+			if(s != null) s.Close();
 			return p;
         }
     }

@@ -32,6 +32,7 @@ public class ProgressTests : Game
 		Assert.Equal(2, p.GetHighestLevelCompleted());
 		PlayerProgress low = new PlayerProgress();
 		low.CompleteLevel(1, 1, 1);
+		Assert.Equal(0, low.GetHighestLevelCompleted());
 		low.CompleteLevel(1, 5, 0);
 		Assert.Equal(1, low.GetHighestLevelCompleted());
 	}

@@ -98,7 +98,7 @@ public class WorkbenchTests : Game
 	public void EachClipboardShowsItsComputersOrder()
 	{
 		StartDay();
-		Assert.Equal("iCore 4w/ HeatSink", Text("Computer2/Clipboard/txtCPU"));
+		Assert.Equal("iCore 4 w/ HeatSink", Text("Computer2/Clipboard/txtCPU"));
 		Assert.Equal("8 GB DDR 3", Text("Computer2/Clipboard/txtRAM"));
 		Assert.Equal("CellTex XT650", Text("Computer2/Clipboard/txtVideo"));
 		Assert.Equal("VX-1101", Text("Computer2/Clipboard/txtSerial"));
